@@ -7,5 +7,6 @@ public enum VmCheckMethod
     /// Values start at 1, so a default of zero matches no method.
     /// </summary>
     Process = 1,
-    PhysicalAddress = 2
+    PhysicalAddress = 2,
+    ComputerName = 3
 }

@@ -1,5 +1,4 @@
 using LANVANO.HDVideo.Common;
-using LANVANO.HDVideo.Common.Trace;
 using LANVANO.HDVideo.DAL;
 using LANVANO.HDVideo.Model;
 using System;

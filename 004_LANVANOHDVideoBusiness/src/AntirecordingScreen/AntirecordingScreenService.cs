@@ -1,6 +1,5 @@
 using LANVANO.HDVideo.Business.AntirecordingScreen.RSCheck;
 using LANVANO.HDVideo.Business.prisalin;
-using LANVANO.HDVideo.Common.Trace;
 using LANVANO.HDVideo.Model;
 using System;
 using System.Collections.Generic;

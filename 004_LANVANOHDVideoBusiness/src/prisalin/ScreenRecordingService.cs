@@ -5,7 +5,6 @@ using LANVANO.HDVideo.Model;
 using System.Data;
 using System.Diagnostics;
 using LANVANO.HDVideo.DAL;
-using LANVANO.HDVideo.Common.Trace;
 using System.IO;
 using LANVANO.HDVideo.Business;
 namespace LANVANO.HDVideo.Business.prisalin

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Security.Cryptography;
 using System.IO;
-using LANVANO.HDVideo.Common.Encrypt.Models;
 
 using LANVANO.HDVideo.Common.Utils;
 

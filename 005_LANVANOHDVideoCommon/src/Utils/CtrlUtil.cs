@@ -94,7 +94,7 @@ namespace LANVANO.HDVideo.Common.Utils
         /// <param name="isRequired">是否为必填项</param>
         public static void SetCtrlValidate(Control ctrl, string strCtrlName, bool isRequired)
         {
-            SetCtrlValidate(ctrl, strCtrlName, isRequired, ValidateRule.None);
+            SetCtrlValidate(ctrl, strCtrlName, isRequired, ValidateRule.NormalString);
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace LANVANO.HDVideo.Common.Utils
         /// <param name="strMessage">错误消息（默认错误消息为 控件名称+需要验证的项）</param>
         public static void SetCtrlValidate(Control ctrl, string strCtrlName, bool isRequired, string strMessage)
         {
-            CtrlValidateRule cvr = new CtrlValidateRule { CtrlName = strCtrlName, Required = isRequired, Rules = ValidateRule.None, ErrorMessage = strMessage };
+            CtrlValidateRule cvr = new CtrlValidateRule { CtrlName = strCtrlName, Required = isRequired, Rules = ValidateRule.NormalString, ErrorMessage = strMessage };
             // The rule is stored in Tag and replaces whatever Tag held. strMessage is used only
             // when a required field is empty.
             ctrl.Tag = cvr;
@@ -285,7 +285,7 @@ namespace LANVANO.HDVideo.Common.Utils
                         strMessageTemp = cvr.CtrlName + " 不是正确的视频编码.";
                     }
                     break;
-                case ValidateRule.NumericPositive://验证正整数
+                case ValidateRule.IsPositiveInteger://验证正整数
                     if (!ValidateUtil.IsPositiveInteger(strInputString))
                     {
                         isValid = false;
