@@ -90,9 +90,19 @@ public class CommonTests
     }
 
     [Fact]
+    public void ConvertToModelConvertsIntegerColumnsToIntProperties()
+    {
+        DataTable dt = new DataTable();
+        dt.Columns.Add("ProcessID", typeof(long));
+        dt.Rows.Add(42L);
+        Assert.Equal(42, ConvertUtil.ModelConvertHelper<ProcessInfo>.ConvertToModel(dt)[0].ProcessID);
+    }
+
+    [Fact]
     public void CommonMethodConvertsEntitiesAndTimestamps()
     {
         Assert.Equal("&#65;&#20013;", CommonMethod.ConvertToUnicodeString("A中"));
+        Assert.Equal("A中", CommonMethod.ConvertToString("&#65;&#20013;"));
         DateTime time = new DateTime(2021, 5, 6, 7, 8, 9);
         Assert.Equal(time, CommonMethod.ConvertFromUnixTimestamp(CommonMethod.ConvertToUnixTimestamp(time)));
     }
@@ -109,8 +119,8 @@ public class CommonTests
         cbo.SelectedIndex = 0;
         panel.Controls.Add(txtKeep);
         panel.Controls.Add(cbo);
+        panel.Controls.Add(txtCount);
         form.Controls.Add(panel);
-        form.Controls.Add(txtCount);
 
         CtrlUtil.ClearCtrl(form, "txtKeep");
         Assert.Equal("", txtCount.Text);
@@ -205,6 +215,11 @@ public class CommonTests
         XmlDocument doc = new XmlDocument();
         doc.Load(path);
         Assert.Equal("b", doc.SelectSingleNode("/Item/Extra/Item/Name").InnerText);
+
+        Assert.Equal("Item", XmlUtil.SerializeObjectToXmlNode(item).Name);
+        XmlUtil.InsertValue(path, "/Item/List", new Item { Name = "c" });
+        doc.Load(path);
+        Assert.Equal("c", doc.SelectSingleNode("/Item/List/Item/Name").InnerText);
 
         XmlUtil.RemoveValue(path, "/Item/Extra");
         doc.Load(path);

@@ -70,4 +70,22 @@ public class DataTests
         dal.AddCommand("select count(*) from Tran", "count");
         Assert.Equal(1L, dal.ExecuteToTable().Rows[0][0]);
     }
+
+    [Fact]
+    public void IntegerColumnsFillIntPropertiesAndFailedQueriesLogTheirSql()
+    {
+        IDAL dal = new SQLiteDAL();
+        dal.AddCommand("create table Proc(ProcessID INTEGER, ProcessName TEXT)");
+        dal.AddCommand("insert into Proc values(5, 'rec')");
+        dal.ExecuteNoneQuery();
+        Assert.Equal(5, dal.QuerySingleModal<ProcessInfo>("select * from Proc", null).ProcessID);
+        Assert.Equal(5, dal.QueryModals<ProcessInfo>("select * from Proc", null)[0].ProcessID);
+
+        TestEnv.TakeLog();
+        Assert.Empty(dal.QueryModals<ProcessInfo>("select * from NoSuchTable", null));
+        Assert.Null(dal.QuerySingleModal<ProcessInfo>("select ProcessID from NoSuchTable2", null));
+        string log = TestEnv.TakeLog();
+        Assert.Contains("select * from NoSuchTable", log);
+        Assert.Contains("select ProcessID from NoSuchTable2", log);
+    }
 }

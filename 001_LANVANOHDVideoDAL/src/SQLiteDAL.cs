@@ -211,7 +211,7 @@ namespace LANVANO.HDVideo.DAL
 
         /// <summary>
         /// Maps each row onto a new T by matching public property names to column names. On error
-        /// it returns the rows read so far, and the queued statements, not strSql, are logged.
+        /// it returns the rows read so far, and strSql is logged.
         /// </summary>
         public List<T> QueryModals<T>(string strSql, Dictionary<string, object> parameters) where T : new()
         {
@@ -248,7 +248,7 @@ namespace LANVANO.HDVideo.DAL
             }
             catch(Exception ex)
             {
-              DalLog.WriteDbLog(lstSql, ex);  
+              DalLog.WriteDbLog(strSql, ex);
             }
             
 
@@ -291,7 +291,7 @@ namespace LANVANO.HDVideo.DAL
             }
             catch (Exception ex)
             {
-                DalLog.WriteDbLog(lstSql, ex);  
+                DalLog.WriteDbLog(strSql, ex);
             }
             
 
@@ -337,9 +337,9 @@ namespace LANVANO.HDVideo.DAL
                         var curValue = reader[proName];
                         if (curValue != DBNull.Value)
                         {
-                            // The raw column value is assigned without conversion, so a type
-                            // mismatch such as Int64 into an int property throws and is logged.
-                            pInfo.SetValue(modal, curValue, BindingFlags.SetField | BindingFlags.SetProperty, null, null, null);
+                            // The column value is converted to the property's type, so an INTEGER
+                            // column (Int64) fills an int property.
+                            pInfo.SetValue(modal, Convert.ChangeType(curValue, valueType), BindingFlags.SetField | BindingFlags.SetProperty, null, null, null);
                         }
                     }
                 }

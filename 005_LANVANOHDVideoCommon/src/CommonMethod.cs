@@ -44,6 +44,10 @@ namespace LANVANO.HDVideo.Common
             string pattern = "&#(?:.|\\n)*?;";
             Regex regex = new Regex(pattern, RegexOptions.IgnoreCase);
             MatchCollection matchs = regex.Matches(strInputString);
+            foreach (Match match in matchs)
+            {
+                builder.Append((char)Convert.ToInt32(match.Value.Substring(2, match.Value.Length - 3)));
+            }
             return builder.ToString();
         }
 

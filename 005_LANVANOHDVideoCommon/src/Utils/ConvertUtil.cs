@@ -164,15 +164,15 @@ namespace LANVANO.HDVideo.Common.Utils
 
                             // 如果非空，则赋给对象的属性
                             if (value != DBNull.Value)
-                                pi.SetValue(t, value, null);
+                                pi.SetValue(t, Convert.ChangeType(value, pi.PropertyType), null);
                         }
                     }
                     // 对象添加到泛型集合中
                     ts.Add(t);
                 }
                 // One object per row. Properties match columns by name, and the column lookup
-                // ignores case. Values are assigned without conversion, so a column type that does
-                // not fit the property throws. DBNull leaves the property at its default, and an
+                // ignores case. Values are converted to the property's type, so a column type that
+                // cannot be converted throws. DBNull leaves the property at its default, and an
                 // empty table gives an empty list.
                 return ts;
             }

@@ -137,8 +137,14 @@ namespace LANVANO.HDVideo.Common.Utils
             bool isCanSave = true;
             foreach (Control ctrl in parent.Controls)
             {
-                // Controls with no Tag, or a Tag of another type, are skipped together with their
-                // children, since continue also bypasses the recursive call.
+                // Children are validated first, whatever this control's Tag, and a failure at any
+                // depth fails the whole result.
+                if (!BeginValidate(ctrl, ref strMessage))//递归遍历子控件
+                {
+                    isCanSave = false;
+                }
+
+                // Controls with no Tag, or a Tag of another type, are not validated themselves.
                 if (ctrl.Tag == null)
                 {
                     continue;
@@ -180,10 +186,6 @@ namespace LANVANO.HDVideo.Common.Utils
                     strMessage = strMessage + strMessageTemp + "\r\n";
                     isCanSave = false;
                 }
-
-                // A nested failure adds its line to strMessage, but the nested return value is not
-                // used. isCanSave reflects only the direct children.
-                BeginValidate(ctrl, ref strMessage);//递归遍历子控件
             }
             return isCanSave;
         }

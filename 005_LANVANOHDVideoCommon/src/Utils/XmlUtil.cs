@@ -46,9 +46,9 @@ namespace LANVANO.HDVideo.Common.Utils
                 throw new IndexOutOfRangeException("emptyNodes");
             }
 
-            // With namespaces off the serialized text may still begin with an XML declaration, in
-            // which case child 0 is that declaration rather than the element.
-            return doc.ChildNodes[0];
+            // The serialized text begins with an XML declaration, so the element is the document
+            // element rather than child 0.
+            return doc.DocumentElement;
         }
 
         /// <summary>
@@ -297,9 +297,9 @@ namespace LANVANO.HDVideo.Common.Utils
             XmlNode parentNode = doc.SelectSingleNode(parentNodeXpath) ?? AppendParentNode(parentNodeXpath, doc);
 
             XmlNode valueNode = SerializeObjectToXmlNode(value);
-            // SerializeObjectToXmlNode returns a node owned by a different XmlDocument; appending
-            // it to another document requires importing it first.
-            parentNode.AppendChild(valueNode);
+            // SerializeObjectToXmlNode returns a node owned by a different XmlDocument, so it is
+            // imported before it is appended.
+            parentNode.AppendChild(doc.ImportNode(valueNode, true));
         }
         #endregion
 
