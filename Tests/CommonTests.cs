@@ -105,6 +105,14 @@ public class CommonTests
         Assert.Equal("A中", CommonMethod.ConvertToString("&#65;&#20013;"));
         DateTime time = new DateTime(2021, 5, 6, 7, 8, 9);
         Assert.Equal(time, CommonMethod.ConvertFromUnixTimestamp(CommonMethod.ConvertToUnixTimestamp(time)));
+
+        // Through the user32 stand-in: nothing fails, so nothing is logged.
+        Form form = new Form();
+        form.Show();
+        TestEnv.TakeLog();
+        CommonMethod.BringFormTopMost(form);
+        Assert.Equal("", TestEnv.TakeLog());
+        form.Close();
     }
 
     [Fact]

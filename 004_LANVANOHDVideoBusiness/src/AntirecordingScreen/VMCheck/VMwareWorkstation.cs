@@ -26,7 +26,7 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
 
         private void InitVMFeature()
         {
-            string[] arrProcess = new string[]{"vmacthlp","vmtoosd","wscntfy","wuauclt"};
+            string[] arrProcess = new string[]{"vmacthlp","vmtoolsd","wscntfy","wuauclt"};
             lstProcess.AddRange(arrProcess);
 
             arrProcess = new string[] { "HKEY_CLASSES_ROOT\\Applications\\VMwareHostOpen.exe\\shell\\open\\command", "HKEY_CLASSES_ROOT\\VMwareHostOpen.AssocFile\\shell\\open\\command", "HKEY_CURRENT_USER\\Software\\VMware, Inc.\\VMware Tools\\Hgfs Usability\\MRU RootShare", "HKEY_LOCAL_MACHINE\\SOFTWARE\\Classes\\Applications\\VMwareHostOpen.exe", "HKEY_LOCAL_MACHINE\\SOFTWARE\\Classes\\VMwareHostOpen.AssocURL\\shell\\open\\command" };
@@ -93,9 +93,8 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
         {
             int iScore = 0;
             var procs = System.Diagnostics.Process.GetProcesses();
-            // The last process is not examined. Each running instance of a listed name adds the
-            // weight again.
-            for (int i = 0; i < procs.Length - 1; i++)
+            // Each running instance of a listed name adds the weight again.
+            for (int i = 0; i < procs.Length; i++)
             {
                 Process process = procs[i];
                 string strProcessName = process.ProcessName;

@@ -1,5 +1,6 @@
 using LANVANO.HDVideo.Common.Utils;
 using System.Diagnostics;
+using System.Linq;
 
 namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
 {
@@ -39,9 +40,11 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
         /// <returns></returns>
         private static bool CheckIsRunningInVMPhysicalAddress()
         {
-            // This method returns true no matter what the MAC address is.
+            // True when the MAC address starts with a virtual machine maker's prefix: VMware,
+            // VirtualBox, Microsoft, Parallels and Xen.
+            string[] arrMacPrefix = new string[] { "00-05-69", "00-0C-29", "00-1C-14", "00-50-56", "08-00-27", "00-03-FF", "00-15-5D", "00-1C-42", "00-16-3E" };
             string strMacAddress = ComputerUtil.Instance().MacAddress;
-            return true;
+            return arrMacPrefix.Any(prefix => strMacAddress.StartsWith(prefix));
         }
 
         /// <summary>
@@ -50,14 +53,18 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
         /// <returns></returns>
         private static bool CheckIsRunningInVMByProcess()
         {
-            // This method only reads the process names and always returns false.
+            // True when a running process is a virtual machine's guest tool.
+            string[] arrVmProcess = new string[] { "vmtoolsd", "vmacthlp", "VBoxService", "VBoxTray", "vmsrvc", "vmusrvc", "prl_tools", "prl_cc", "xenservice" };
             Process[] processes = System.Diagnostics.Process.GetProcesses();
-            // The loop bound of Length - 1 leaves the last process out.
-            for (int i = 0; i < processes.Length - 1; i++)
+            for (int i = 0; i < processes.Length; i++)
             {
                 Process process = processes[i];
                 string strProcessName = process.ProcessName;
-            }           
+                if (arrVmProcess.Contains(strProcessName))
+                {
+                    return true;
+                }
+            }
             return false;
         }
     }
