@@ -12,15 +12,15 @@ using LANVANO.HDVideo.DAL;
 using LANVANO.HDVideo.Model;
 using Xunit;
 
-public class BusinessTests : IDisposable
+/// <summary>A plain machine: its DMI data from an empty folder, and no remote session.</summary>
+public abstract class PlainMachine : IDisposable
 {
     readonly string[] variables = { "WMI_DMI_DIR", "SSH_CONNECTION", "XRDP_SESSION" };
     readonly Dictionary<string, string> saved = new Dictionary<string, string>();
 
-    public BusinessTests()
+    protected PlainMachine()
     {
         TestEnv.UseDbFolder();
-        // A plain machine: its DMI data from an empty folder, and no remote session.
         foreach (string name in variables)
         {
             saved[name] = Environment.GetEnvironmentVariable(name);
@@ -37,7 +37,7 @@ public class BusinessTests : IDisposable
         }
     }
 
-    static string Dmi(string vendor, string product)
+    protected static string Dmi(string vendor, string product)
     {
         string folder = Path.Combine(TestEnv.Folder, Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
@@ -50,13 +50,17 @@ public class BusinessTests : IDisposable
     }
 
     /// <summary>Starts the recorder and saves its signature.</summary>
-    static Process StartRecorder()
+    protected static Process StartRecorder()
     {
         Process recorder = TestEnv.StartProgram("screenrec", "recorder.dll");
         string folder = Path.GetDirectoryName(recorder.MainModule.FileName);
         Assert.Equal("OK", new ScreenRecordingService().AnlysisRecordingSoft("screenrec", "screenrec", folder));
         return recorder;
     }
+}
+
+public class BusinessTests : PlainMachine
+{
 
     static void SetMac(string mac)
     {

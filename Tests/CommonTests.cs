@@ -194,7 +194,7 @@ public class CommonTests
 
         // There is no OLE DB provider here: the error is logged and an empty table comes back.
         TestEnv.TakeLog();
-        Assert.Equal(0, ExcelUtil.ReadExcel(path, "out").Columns.Count);
+        Assert.Empty(ExcelUtil.ReadExcel(path, "out").Columns);
         Assert.Contains("读取Excel数据出错", TestEnv.TakeLog());
     }
 
