@@ -9,7 +9,7 @@ namespace System.Management
     public class ManagementObjectSearcher : IDisposable
     {
         /// <summary>Names another folder to read in place of /sys/class/dmi/id.</summary>
-        public const string DmiFolderVariable = "WMI_DMI_DIR";
+        private const string DmiFolderVariable = "WMI_DMI_DIR";
 
         private readonly string query;
 
