@@ -12,7 +12,8 @@ using Xunit;
 
 public class ProgramTests : PlainMachine
 {
-    public const string AppUrl = "http://127.0.0.1:18091/";
+    /// <summary>AppUrl in testhost.net48.exe.config, this process's config.</summary>
+    const string AppUrl = "http://127.0.0.1:18091/";
 
     static ProgramTests()
     {

@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -19,13 +18,6 @@ static class TestEnv
 
     static TestEnv()
     {
-        // AppUrl in this process's config, as in the program's. Mono reads the config once, and
-        // the data layer reads it at its first use, so this comes first.
-        Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-        config.AppSettings.Settings.Remove("AppUrl");
-        config.AppSettings.Settings.Add("AppUrl", ProgramTests.AppUrl);
-        config.Save(ConfigurationSaveMode.Modified);
-
         Directory.CreateDirectory(Folder);
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "prisalin.dat"), Path.Combine(Folder, "prisalin.dat"));
         BasicConfigurator.Configure(appender);
