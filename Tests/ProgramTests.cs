@@ -12,7 +12,7 @@ using Xunit;
 
 public class ProgramTests : PlainMachine
 {
-    /// <summary>AppUrl in testhost.net48.exe.config, this process's config.</summary>
+    /// <summary>AppUrl in the tests' App.config.</summary>
     const string AppUrl = "http://127.0.0.1:18091/";
 
     static ProgramTests()
