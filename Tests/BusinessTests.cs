@@ -61,7 +61,6 @@ public abstract class PlainMachine : IDisposable
 
 public class BusinessTests : PlainMachine
 {
-
     static void SetMac(string mac)
     {
         typeof(ComputerUtil).GetProperty("MacAddress").SetValue(ComputerUtil.Instance(), mac);
