@@ -202,4 +202,23 @@ public class BusinessTests : PlainMachine
             service.Stop();
         }
     }
+
+    [Fact]
+    public void ServiceGoesOnAfterATickThatThrows()
+    {
+        AntirecordingScreenService service = AntirecordingScreenService.Instance(200);
+        int calls = 0;
+        ShowMessageEvent handler = message => { if (System.Threading.Interlocked.Increment(ref calls) == 1) throw new InvalidOperationException(); };
+        service.OnShowMessage += handler;
+        try
+        {
+            service.Start();
+            Assert.True(TestEnv.WaitUntil(() => calls >= 3));
+        }
+        finally
+        {
+            service.OnShowMessage -= handler;
+            service.Stop();
+        }
+    }
 }

@@ -160,8 +160,14 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
                 return;
             }
             isHandling = true;
-            Check();
-            isHandling = false;
+            try
+            {
+                Check();
+            }
+            finally
+            {
+                isHandling = false;
+            }
         }
 
         /// <summary>
