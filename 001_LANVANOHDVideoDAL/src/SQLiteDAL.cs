@@ -220,8 +220,8 @@ namespace LANVANO.HDVideo.DAL
             try
             {
                 using (SQLiteConnection conn = new SQLiteConnection(this.strConnectionString))
+                using (SQLiteCommand cmd = new SQLiteCommand(strSql, conn))
                 {
-                    SQLiteCommand cmd = new SQLiteCommand(strSql, conn);
                     if (parameters != null)
                     {
                         foreach (KeyValuePair<string, object> pervalue in parameters)
@@ -267,8 +267,8 @@ namespace LANVANO.HDVideo.DAL
             try
             {
                 using (SQLiteConnection conn = new SQLiteConnection(this.strConnectionString))
+                using (SQLiteCommand cmd = new SQLiteCommand(strSql, conn))
                 {
-                    SQLiteCommand cmd = new SQLiteCommand(strSql, conn);
                     if (parameters != null)
                     {
                         foreach (KeyValuePair<string, object> pervalue in parameters)
@@ -306,6 +306,9 @@ namespace LANVANO.HDVideo.DAL
         /// </summary>
         private void FillSingleModal<T>(SQLiteDataReader reader, ref T modal)
         {
+            // Properties are set on one boxed copy, which goes back into modal at the end, so a
+            // struct T is filled too.
+            object boxedModal = modal;
             ArrayList columnsName = new ArrayList();
 
             for (int i = 0; i < reader.FieldCount; i++)
@@ -329,7 +332,7 @@ namespace LANVANO.HDVideo.DAL
                         {
                             // Enum properties are parsed from the column's text; for example "2"
                             // or a member name, matched case-sensitively.
-                            pInfo.SetValue(modal, Enum.Parse(valueType, reader[proName].ToString(), false), null);
+                            pInfo.SetValue(boxedModal, Enum.Parse(valueType, reader[proName].ToString(), false), null);
                         }
                     }
                     else
@@ -339,7 +342,7 @@ namespace LANVANO.HDVideo.DAL
                         {
                             // The column value is converted to the property's type, so an INTEGER
                             // column (Int64) fills an int property.
-                            pInfo.SetValue(modal, Convert.ChangeType(curValue, valueType), BindingFlags.SetField | BindingFlags.SetProperty, null, null, null);
+                            pInfo.SetValue(boxedModal, Convert.ChangeType(curValue, valueType), BindingFlags.SetField | BindingFlags.SetProperty, null, null, null);
                         }
                     }
                 }
@@ -348,6 +351,8 @@ namespace LANVANO.HDVideo.DAL
                     DalLog.WriteDbLog(string.Format("{0}表中转换{1}命名的列出错.", type.Name, proName), ex);
                 }
             }
+
+            modal = (T)boxedModal;
         }
     }
 }
