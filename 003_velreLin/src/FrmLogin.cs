@@ -133,7 +133,7 @@ namespace velreLin
             {
                 GlobalVariable.LoginName = txtLoginName.Text.Trim();
                 GlobalVariable.Password = EncriptUtil.GetMD5String(txtPassword.Text.Trim());
-                bw.RunWorkerAsync();
+                bw.RunWorkerAsync(txtPassword.Text.Trim());
                 btnLogin.Enabled = false;
 
             }
@@ -196,8 +196,9 @@ namespace velreLin
         void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             ShowMessage("登录中，请稍后...");
-            string username = txtLoginName.Text.Trim();
-            string password = txtPassword.Text.Trim();
+            // The text boxes belong to the UI thread: the name and password come from BeginLogin.
+            string username = GlobalVariable.LoginName;
+            string password = (string)e.Argument;
             password = EncriptUtil.GetMD5String(password);
             Dictionary<string, string> paraItems = new Dictionary<string, string>();
             paraItems.Add("loginName", username);
@@ -280,7 +281,14 @@ namespace velreLin
             GraphicsPath gp = new GraphicsPath();
             gp.AddPolygon(points);
             //设置外观格式
+            Region oldRegion = form.Region;
             form.Region = new Region(gp);
+            // The new region holds its own copy of the outline, so the path and the old region go.
+            gp.Dispose();
+            if (oldRegion != null)
+            {
+                oldRegion.Dispose();
+            }
         }
 
         private void lnkWebSite_Click(object sender, EventArgs e)
