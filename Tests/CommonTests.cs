@@ -20,6 +20,23 @@ public class CommonTests
         return Path.Combine(TestEnv.Folder, Guid.NewGuid().ToString("N"), name);
     }
 
+    /// <summary>Runs the action with the process's local time zone set to the one named.</summary>
+    static void InZone(string zone, Action action)
+    {
+        string old = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", zone);
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", old);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
     [Fact]
     public void TripleDesEncryptsAndDecryptsStringsAndFiles()
     {
@@ -37,6 +54,14 @@ public class CommonTests
         Assert.True(des.DecryptFile(secret, back));
         Assert.Equal(data, File.ReadAllBytes(back));
         Assert.False(des.EncryptFile(plain + ".missing", secret));
+
+        // A source that another reader holds open, sharing only reading, is read all the same.
+        using (new FileStream(plain, FileMode.Open, FileAccess.Read, FileShare.Read))
+        using (new FileStream(secret, FileMode.Open, FileAccess.Read, FileShare.Read))
+        {
+            Assert.True(des.EncryptFile(plain, secret + "2"));
+            Assert.True(des.DecryptFile(secret, back));
+        }
     }
 
     [Fact]
@@ -50,6 +75,8 @@ public class CommonTests
         File.WriteAllText(path, "abc");
         Assert.Equal("900150983CD24FB0D6963F7D28E17F72", EncriptUtil.GetFileMd5(path));
         Assert.Equal(string.Empty, EncriptUtil.GetFileMd5(path + ".missing"));
+        File.WriteAllText(path, "");
+        Assert.Equal("D41D8CD98F00B204E9800998ECF8427E", EncriptUtil.GetFileMd5(path));
     }
 
     [Fact]
@@ -76,6 +103,12 @@ public class CommonTests
 
         DateTime time = new DateTime(2020, 1, 2, 3, 4, 5);
         Assert.Equal(time, ConvertUtil.ConvertFromUnixTimestamp(ConvertUtil.ConvertToUnixTimestamp(time)));
+        // 2018-06-26 08:00 UTC is 10:00 summer time in Berlin, whose offset in 1970 was one hour.
+        InZone("Europe/Berlin", () =>
+        {
+            Assert.Equal(new DateTime(2018, 6, 26, 10, 0, 0), ConvertUtil.ConvertFromUnixTimestamp(1530000000));
+            Assert.Equal(1530000000, ConvertUtil.ConvertToUnixTimestamp(new DateTime(2018, 6, 26, 10, 0, 0)));
+        });
         Assert.Equal("a\\u4e2d", ConvertUtil.ToUnicodeString("a中"));
         Assert.Equal("a中", ConvertUtil.FromUnicodeString("a\\u4e2d"));
 
@@ -105,6 +138,11 @@ public class CommonTests
         Assert.Equal("A中", CommonMethod.ConvertToString("&#65;&#20013;"));
         DateTime time = new DateTime(2021, 5, 6, 7, 8, 9);
         Assert.Equal(time, CommonMethod.ConvertFromUnixTimestamp(CommonMethod.ConvertToUnixTimestamp(time)));
+        InZone("Europe/Berlin", () =>
+        {
+            Assert.Equal(new DateTime(2018, 6, 26, 10, 0, 0), CommonMethod.ConvertFromUnixTimestamp(1530000000));
+            Assert.Equal(1530000000, CommonMethod.ConvertToUnixTimestamp(new DateTime(2018, 6, 26, 10, 0, 0)));
+        });
 
         // Through the user32 stand-in: nothing fails, so nothing is logged.
         Form form = new Form();
@@ -224,6 +262,12 @@ public class CommonTests
         doc.Load(path);
         Assert.Equal("b", doc.SelectSingleNode("/Item/Extra/Item/Name").InnerText);
 
+        // The documented forms: a predicate makes the node with its attribute, and // finds the root.
+        XmlUtil.InsertValue(path, "/Item/Table[@ID='1']", new Item { Name = "t" });
+        XmlUtil.InsertValue(path, "//Item/Table[@ID='1']", new Item { Name = "u" });
+        doc.Load(path);
+        Assert.Equal(new[] { "t", "u" }, doc.SelectNodes("/Item/Table[@ID='1']/Item/Name").Cast<XmlNode>().Select(n => n.InnerText));
+
         Assert.Equal("Item", XmlUtil.SerializeObjectToXmlNode(item).Name);
         XmlUtil.InsertValue(path, "/Item/List", new Item { Name = "c" });
         doc.Load(path);
@@ -233,6 +277,10 @@ public class CommonTests
         doc.Load(path);
         Assert.Null(doc.SelectSingleNode("/Item/Extra"));
         Assert.Throws<Exception>(() => XmlUtil.RemoveValue(path, "/Item/Extra"));
+        // Removing the root leaves nothing to save: the file stays as it was.
+        string before = File.ReadAllText(path);
+        Assert.ThrowsAny<XmlException>(() => XmlUtil.RemoveValue(path, "/Item"));
+        Assert.Equal(before, File.ReadAllText(path));
 
         Item copy = XmlUtil.Clone(item);
         Assert.NotSame(item, copy);

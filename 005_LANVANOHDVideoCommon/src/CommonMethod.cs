@@ -60,7 +60,7 @@ namespace LANVANO.HDVideo.Common
         {
             DateTime dStart = DateTime.MinValue;
             // 当地时区
-            dStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
+            dStart = new DateTime(1970, 1, 1).AddSeconds(d).ToLocalTime();
             return dStart;
         }
 
@@ -72,10 +72,10 @@ namespace LANVANO.HDVideo.Common
         public static double ConvertToUnixTimestamp(DateTime time)
         {
             double intResult = 0;
-            // Uses the same local epoch as ConvertFromUnixTimestamp so the two round-trip. time is
-            // treated as local.
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            intResult = (time - startTime).TotalSeconds;
+            // time, unless it is UTC already, is taken as local and turned to UTC with its own
+            // date's offset, the reverse of ConvertFromUnixTimestamp.
+            DateTime startTime = new System.DateTime(1970, 1, 1);
+            intResult = (time.ToUniversalTime() - startTime).TotalSeconds;
             return intResult;
         }
 

@@ -164,7 +164,7 @@ namespace LANVANO.HDVideo.Common.Encrypt
                     using (CryptoStream cs = new CryptoStream(fos, tdsp.CreateEncryptor(), CryptoStreamMode.Write))
                     {
                         //从待加密文件数据流中读取数据并进行加密
-                        using (FileStream fis = new FileStream(strFromFile, FileMode.Open))
+                        using (FileStream fis = new FileStream(strFromFile, FileMode.Open, FileAccess.Read))
                         {
                             byte[] byteArray = new byte[100];
                             long lngReadLength = 0;
@@ -239,7 +239,7 @@ namespace LANVANO.HDVideo.Common.Encrypt
                     {
 
                         //读取加密的文件数据流
-                        using (FileStream fis = new FileStream(strFromFile, FileMode.Open))
+                        using (FileStream fis = new FileStream(strFromFile, FileMode.Open, FileAccess.Read))
                         {
                             byte[] byteArray = new byte[100];
                             long lngReadLength = 0;

@@ -82,7 +82,7 @@ namespace LANVANO.HDVideo.Common.Utils
         {
             DateTime dStart = DateTime.MinValue;
             // 当地时区
-            dStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
+            dStart = new DateTime(1970, 1, 1).AddSeconds(d).ToLocalTime();
             return dStart;
         }
 
@@ -94,9 +94,9 @@ namespace LANVANO.HDVideo.Common.Utils
         public static double ConvertToUnixTimestamp(DateTime time)
         {
             double intResult = 0;
-            DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            // Must use the same local epoch as ConvertFromUnixTimestamp for the two to round-trip.
-            intResult = (time - startTime).TotalSeconds;
+            DateTime startTime = new System.DateTime(1970, 1, 1);
+            // time is turned to UTC with its own date's offset, the reverse of ConvertFromUnixTimestamp.
+            intResult = (time.ToUniversalTime() - startTime).TotalSeconds;
             return intResult;
         }
         /// <summary>

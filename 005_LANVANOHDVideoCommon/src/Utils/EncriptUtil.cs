@@ -69,10 +69,16 @@ namespace LANVANO.HDVideo.Common.Utils
                         byte[] outBuffer = new byte[buffer.Length];
                         // Reads before the end feed TransformBlock. The read that reaches the end
                         // closes the hash so md5.Hash can be read.
-                        md5.TransformBlock(buffer, 0, buffer.Length, outBuffer, 0);
+                        md5.TransformBlock(buffer, 0, readLen, outBuffer, 0);
                     }
                     else
                         md5.TransformFinalBlock(buffer, 0, readLen); //最后一次读取文件剩下的字节数并进行计算.
+                }
+
+                // An empty file gives no read, so its hash is closed here.
+                if (fileStream.Length == 0)
+                {
+                    md5.TransformFinalBlock(buffer, 0, 0);
                 }
             }
 

@@ -60,6 +60,7 @@ namespace LANVANO.HDVideo.Common.Utils
         /// <returns>返回DataTable</returns>
         public static DataTable ReadExcel(string strFilePath, string strSheetName)
         {
+            OleDbConnection conn = null;
             try
             {
                 string connName = "";
@@ -91,7 +92,7 @@ namespace LANVANO.HDVideo.Common.Utils
                         break;
                 }
 
-                OleDbConnection conn = new OleDbConnection(connName);
+                conn = new OleDbConnection(connName);
                 conn.Open();
                 DataTable dtSheetName = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
 
@@ -113,6 +114,14 @@ namespace LANVANO.HDVideo.Common.Utils
                 LogUtil.WriteExceptionLog("读取Excel数据出错", ex);
                 return new DataTable();
             }
+            finally
+            {
+                // Closes the connection on failure too; after a successful Close this does nothing.
+                if (conn != null)
+                {
+                    conn.Close();
+                }
+            }
         }
 
         /// <summary>
@@ -123,9 +132,9 @@ namespace LANVANO.HDVideo.Common.Utils
         private static string DelQuota(string str)
         {
             string result = str;
-            // Removes every listed character, tab included, so a value cannot add a column. "."
-            // goes too, so 3.14 exports as 314.
-            string[] strQuota = { "~", "!", "@", "#", "$", "%", "^", "&", "*", "(", ")", "`", ";", "'", ",", ".", "/", ":", "/,", "<", ">", "?", "\t" };
+            // Removes every listed character, tab and line breaks included, so a value cannot add a
+            // column or a row. "." goes too, so 3.14 exports as 314.
+            string[] strQuota = { "~", "!", "@", "#", "$", "%", "^", "&", "*", "(", ")", "`", ";", "'", ",", ".", "/", ":", "/,", "<", ">", "?", "\t", "\r", "\n" };
             foreach (string tmpStr in strQuota)
             {
                 if (result.IndexOf(tmpStr) > -1)

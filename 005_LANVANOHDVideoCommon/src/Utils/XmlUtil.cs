@@ -6,6 +6,7 @@ namespace LANVANO.HDVideo.Common.Utils
     using System.IO.Compression;
     using System.Runtime.Serialization.Formatters.Binary;
     using System.Text;
+    using System.Text.RegularExpressions;
     using System.Xml;
     using System.Xml.Serialization;
 
@@ -123,14 +124,15 @@ namespace LANVANO.HDVideo.Common.Utils
 
             try
             {
-                // The stream is closed only on success; on an exception it stays open until
-                // collected.
-                Stream stream = File.OpenRead(path);
-                var serializer = new XmlSerializer(typeof(T));
-                var result = (T)serializer.Deserialize(stream);
+                // The stream is closed on success and on an exception alike.
+                using (Stream stream = File.OpenRead(path))
+                {
+                    var serializer = new XmlSerializer(typeof(T));
+                    var result = (T)serializer.Deserialize(stream);
 
-                stream.Close();
-                return result;
+                    stream.Close();
+                    return result;
+                }
             }
             catch
             {
@@ -209,7 +211,7 @@ namespace LANVANO.HDVideo.Common.Utils
             }
 
             // A missing node is created along the XPath by AppendParentNode, which understands
-            // only plain /A/B/C paths without predicates or //.
+            // /A/B/C and //A/B paths and [@name='value'] predicates.
             XmlNode node = doc.SelectSingleNode(currentNodeXpath) ?? AppendParentNode(currentNodeXpath, doc);
 
             if (node.ParentNode == null)
@@ -292,8 +294,7 @@ namespace LANVANO.HDVideo.Common.Utils
                 throw new ArgumentNullException("parentNodeXpath");
             }
 
-            // Same path creation rule as UpdateValue: predicates or a leading // produce element
-            // names containing those characters.
+            // Same path creation rule as UpdateValue.
             XmlNode parentNode = doc.SelectSingleNode(parentNodeXpath) ?? AppendParentNode(parentNodeXpath, doc);
 
             XmlNode valueNode = SerializeObjectToXmlNode(value);
@@ -344,14 +345,15 @@ namespace LANVANO.HDVideo.Common.Utils
 
             string fileName = Path.GetFileName(path);
             string filePath = Path.Combine(dir, fileName);
+            // The document is saved beside the old file first, so a failure inside Save leaves the
+            // old file as it was.
+            doc.Save(filePath + ".tmp");
             if (File.Exists(filePath))
             {
-                // The old file is deleted before saving, so a failure inside Save leaves no file
-                // at all.
                 File.Delete(filePath);
             }
 
-            doc.Save(filePath);
+            File.Move(filePath + ".tmp", filePath);
         }
 
         /// <summary>
@@ -412,11 +414,11 @@ namespace LANVANO.HDVideo.Common.Utils
         private static XmlNode AppendParentNode(string xpath, XmlDocument doc)
         {
             // For "/A/B/C" the split gives "", "A", "B", "C"; index 0 is the empty part before the
-            // leading slash, so names start at index 1.
+            // leading slash, so names start at index 1. For "//A/B" index 1 is empty too.
             string[] nodeNames = xpath.Split('/');
-            // Starts from the document's last child, assumed to be the root element; the first
-            // path segment is not checked against it when a root already exists.
-            XmlNode parentNode = doc.LastChild;
+            // Starts from the root element; the first path segment is not checked against it when
+            // a root already exists.
+            XmlNode parentNode = doc.DocumentElement;
 
             if (parentNode == null)
             {
@@ -424,15 +426,24 @@ namespace LANVANO.HDVideo.Common.Utils
                 doc.AppendChild(parentNode);
             }
 
-            // Each missing segment is created under the previous one, so "/A/B/C" on a root A
-            // yields A/B/C and returns C.
+            // Each segment is looked up by the path so far, so "//A" finds an A anywhere and
+            // "B[@ID='5']" the B with that ID. A missing one is created under the previous one,
+            // with the predicate's attribute, so "/A/B/C" on a root A yields A/B/C and returns C.
+            string nodePath = nodeNames[1].Length == 0 ? "/" : "/" + parentNode.Name;
             for (int i = 2; i < nodeNames.Length; i++)
             {
-                XmlElement nodeChild = parentNode[nodeNames[i]];
+                nodePath += "/" + nodeNames[i];
+                XmlNode nodeChild = doc.SelectSingleNode(nodePath);
                 if (nodeChild == null)
                 {
-                    nodeChild = doc.CreateElement(nodeNames[i]);
-                    parentNode.AppendChild(nodeChild);
+                    Match segment = Regex.Match(nodeNames[i], @"^([^\[]+)(?:\[@([^=]+)=['""]([^'""]*)['""]\])?$");
+                    XmlElement newChild = doc.CreateElement(segment.Groups[1].Value);
+                    if (segment.Groups[2].Success)
+                    {
+                        newChild.SetAttribute(segment.Groups[2].Value, segment.Groups[3].Value);
+                    }
+
+                    nodeChild = parentNode.AppendChild(newChild);
                 }
 
                 parentNode = nodeChild;
