@@ -4,10 +4,10 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build velreLin.sln -v q -nologo
-port=$(sed -n 's#.*key="AppUrl" value="http://127.0.0.1:\([0-9]*\)/".*#\1#p' 003_velreLin/App.config)
+port=$(sed -n 's#.*key="AppUrl" value="http://127.0.0.1:\([0-9]*\)/".*#\1#p' velreLin/App.config)
 mono stubs/LoginServer/bin/Debug/net48/LoginServer.exe "$port" &
 server=$!
 trap 'kill $server' EXIT
 export PATH="$PWD/stubs/bin:$PATH"
-cd 003_velreLin/bin/Debug/net48
+cd velreLin/bin/Debug/net48
 mono velreLin.exe
