@@ -1,7 +1,6 @@
 namespace LANVANO.HDVideo.DAL
 {
     using System;
-    using System.Collections;
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SQLite;
@@ -123,9 +122,7 @@ namespace LANVANO.HDVideo.DAL
                     {
                         for (int i = 0; i < this.lstSql.Count; i++)
                         {
-                            // True when no table name was given, meaning the statement runs as a
-                            // non-query.
-                            bool isTableExists = string.IsNullOrEmpty(this.lstSql[i].TableName);
+                            bool isNonQuery = string.IsNullOrEmpty(this.lstSql[i].TableName);
                             cmd.CommandText = this.lstSql[i].SqlText;
                             if (lstSql[i].Parameters != null)
                             {
@@ -135,7 +132,7 @@ namespace LANVANO.HDVideo.DAL
                                 }
                             }
 
-                            if (isTableExists)
+                            if (isNonQuery)
                             {
                                 // Only non-query statements are enlisted in the transaction; the
                                 // adapter branch does not set it.
@@ -309,18 +306,10 @@ namespace LANVANO.HDVideo.DAL
             // Properties are set on one boxed copy, which goes back into modal at the end, so a
             // struct T is filled too.
             object boxedModal = modal;
-            ArrayList columnsName = new ArrayList();
-
-            for (int i = 0; i < reader.FieldCount; i++)
-            {
-                // These lowercased names are gathered but the lookup below uses reader[proName]
-                // directly.
-                columnsName.Add(reader.GetName(i).Trim().ToLower());
-            }
 
             Type type = typeof(T);
-            PropertyInfo[] proInters = type.GetProperties(BindingFlags.Instance | BindingFlags.Public);
-            foreach (PropertyInfo pInfo in proInters)
+            PropertyInfo[] propertyInfos = type.GetProperties(BindingFlags.Instance | BindingFlags.Public);
+            foreach (PropertyInfo pInfo in propertyInfos)
             {
                 string proName = pInfo.Name;
                 try
