@@ -25,35 +25,11 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
         /// </summary>
         private static int interval=5000;
         private System.Timers.Timer timerCheck = null;
-        private ShowMessageEvent onShowMessage = null;
 
         /// <summary>
-        /// Add and remove swap the delegate with a compare-and-exchange loop, so handlers can
-        /// subscribe from any thread while the timer thread raises the event.
+        /// Handlers can subscribe from any thread while the timer thread raises the event.
         /// </summary>
-        public event ShowMessageEvent OnShowMessage
-        {
-            add
-            {
-                ShowMessageEvent tmpEvent; ShowMessageEvent newEvent;
-                do
-                {
-                    tmpEvent = onShowMessage;
-                    newEvent = (ShowMessageEvent)System.Delegate.Combine(tmpEvent, value);
-                }
-                while (System.Threading.Interlocked.CompareExchange(ref onShowMessage, newEvent, tmpEvent) != tmpEvent);
-            }
-            remove
-            {
-                ShowMessageEvent tmpEvent; ShowMessageEvent newEvent;
-                do
-                {
-                    tmpEvent = onShowMessage;
-                    newEvent = (ShowMessageEvent)System.Delegate.Remove(tmpEvent, value);
-                }
-                while (System.Threading.Interlocked.CompareExchange(ref onShowMessage, newEvent, tmpEvent) != tmpEvent);
-            }
-        }
+        public event ShowMessageEvent OnShowMessage;
 
         private AntirecordingScreenService()
         {
@@ -176,16 +152,13 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
         private void Check()
         {
             // 格式实现：录屏软件名称，如果为空则表示没有录屏软件；
-            bool isCount = true;
             // Collects every finding. An empty builder means the machine passed all three checks.
             StringBuilder strBuild = new StringBuilder();
 
             //检查是否录屏
-            string strMessage = string.Empty;
-            strMessage = CheckAntirecordingScreen();
+            string strMessage = CheckAntirecordingScreen();
             if (!string.IsNullOrEmpty(strMessage))
             {
-                isCount = false;
                 strMessage = "疑似录屏软件：" + strMessage;
                 strBuild.Append(strMessage);
             }
@@ -194,7 +167,6 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
             strMessage = CheckVirtualMachine();
             if (!string.IsNullOrEmpty(strMessage))
             {
-                isCount = false;
                 strBuild.Append(strMessage);
             }
 
@@ -202,7 +174,6 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
             strMessage = CheckRemoteDesktop();
             if (!string.IsNullOrEmpty(strMessage))
             {
-                isCount = false;
                 strBuild.Append(strMessage);
             }
 
@@ -220,9 +191,9 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
 
             // The event is raised on every tick, even with an empty string. Subscribers use the
             // empty string as the "all clear" signal.
-            if (onShowMessage != null)
+            if (OnShowMessage != null)
             {
-                onShowMessage(strBuild.ToString());
+                OnShowMessage(strBuild.ToString());
             }
         }
 
@@ -241,25 +212,25 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
                 strBuild.Append(ctrix.Message);
             }
 
-            LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck.VMwareWorkstation vm = new VMCheck.VMwareWorkstation();
+            VMwareWorkstation vm = new VMwareWorkstation();
             if (vm.IsVirtualMachine())
             {
                 strBuild.Append(vm.Message);
             }
 
-            LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck.VirtualBox box = new VMCheck.VirtualBox();
+            VirtualBox box = new VirtualBox();
             if (box.IsVirtualMachine())
             {
                 strBuild.Append(box.Message);
             }
 
-            LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck.VirtualPC pc = new VMCheck.VirtualPC();
+            VirtualPC pc = new VirtualPC();
             if (pc.IsVirtualMachine())
             {
                 strBuild.Append(pc.Message);
             }
 
-            LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck.ParallelsDesktop pd = new VMCheck.ParallelsDesktop();
+            ParallelsDesktop pd = new ParallelsDesktop();
             if (pd.IsVirtualMachine())
             {
                 strBuild.Append(pd.Message);
@@ -289,7 +260,7 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
         {
             // This also refreshes the number of signatures loaded from the database, which
             // RecordingSoftCount exposes.
-            return rsc.IsRecordingScreenSoft(out iRecodingSoftCount);
+            return rsc.IsRecordingScreenSoft(out iRecordingSoftCount);
         }
 
         RecordingSoftCheck rsc;
@@ -297,11 +268,11 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
         {
             get
             {
-                return iRecodingSoftCount;
+                return iRecordingSoftCount;
             }
         }
 
-        private int iRecodingSoftCount = 0;
+        private int iRecordingSoftCount = 0;
         private int iRemindTime = 0;
         public int RemindTime
         {
@@ -321,7 +292,7 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen
         /// <param name="isRest"></param>
         public void UpdateRemindTime(bool isRest)
         {
-            if (isRest == true)
+            if (isRest)
             {
                 iRemindTime = 0;
             }

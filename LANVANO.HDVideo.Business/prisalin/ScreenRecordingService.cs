@@ -20,7 +20,7 @@ namespace LANVANO.HDVideo.Business.prisalin
         {
             DBHelper dbhelper = new DBHelper();
 
-            string strSQL = string.Format("select * from ScreenRecorderProcess");
+            string strSQL = "select * from ScreenRecorderProcess";
             dbhelper.DataClient.DAL.AddCommand(strSQL, "software");
             DataTable dt = dbhelper.DataClient.DAL.ExecuteToTable();
 

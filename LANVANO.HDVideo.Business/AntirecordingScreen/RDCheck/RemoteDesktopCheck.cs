@@ -14,9 +14,7 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.RDCheck
         {
             // GetSystemMetrics returns nonzero for this index when the process runs in a remote
             // desktop session.
-            int value1= GetSystemMetrics(0x1000);
-            bool result = value1 != 0;
-            return result;
+            return GetSystemMetrics(0x1000) != 0;
         }
     }
 }

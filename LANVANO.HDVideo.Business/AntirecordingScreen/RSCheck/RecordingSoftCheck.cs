@@ -95,11 +95,11 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.RSCheck
             // Keeps only entries whose process is still running. A reused process ID keeps its old
             // module list.
             List<ProcessInfo> lstOk = new List<ProcessInfo>();
-            foreach (ProcessInfo ProcessInfo in lstProcessInfos)
+            foreach (ProcessInfo processInfo in lstProcessInfos)
             {
-                if (lstOkprocessId.Contains(ProcessInfo.ProcessID))
+                if (lstOkprocessId.Contains(processInfo.ProcessID))
                 {
-                    lstOk.Add(ProcessInfo);
+                    lstOk.Add(processInfo);
                 }
             }
             this.lstProcessInfos = lstOk;
@@ -136,10 +136,9 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.RSCheck
                 {
 
                     string strfoundSoftName = this.lstRecordingScreenSoft[j].SoftWareName;
-                    int iCount = 0;
                     int iRecordItemCount = this.lstRecordingScreenSoft[j].lstSelfModuleNames.Count;
 
-                    iCount = CalcSameName(this.lstProcessInfos[i].LstModuelInfos, this.lstRecordingScreenSoft[j].lstSelfModuleNames);
+                    int iCount = CalcSameName(this.lstProcessInfos[i].LstModuelInfos, this.lstRecordingScreenSoft[j].lstSelfModuleNames);
 
                     // Matching rule for signatures with fewer than 5 modules: every module must be
                     // present. For 6 to 19 modules: more than the rounded 80% must match, so 10
@@ -168,7 +167,7 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.RSCheck
                     }
                     else
                     {
-                        decimal rate = (decimal)iCount / (decimal)iRecordItemCount;
+                        decimal rate = (decimal)iCount / iRecordItemCount;
                         if (rate > 0.8M)
                         {
                             if (!lstSoftWare.Contains(strfoundSoftName))

@@ -16,7 +16,7 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
 	    public override bool IsVirtualMachine()
 	    {
 		    // The message is set on every call, so it is empty whenever the check fails.
-		    bool result = isCtrix();
+		    bool result = CheckIsCtrix();
 		    Message = result ? "系统疑似在虚拟机：Ctrix下运行！" : string.Empty;
 		    return result;
 	    }
@@ -25,7 +25,7 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
         /// 得到计算机信息
         /// </summary>
         /// <returns></returns>
-	    private bool isCtrix()
+	    private bool CheckIsCtrix()
 	    {
 		    // The check is true if any returned object has the manufacturer "xen", compared in
 		    // lower case. A missing Manufacturer value would throw.

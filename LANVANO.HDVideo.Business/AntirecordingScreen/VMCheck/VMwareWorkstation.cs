@@ -26,14 +26,11 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
 
         private void InitVMFeature()
         {
-            string[] arrProcess = new string[]{"vmacthlp","vmtoolsd","wscntfy","wuauclt"};
-            lstProcess.AddRange(arrProcess);
+            lstProcess.AddRange(new string[]{"vmacthlp","vmtoolsd","wscntfy","wuauclt"});
 
-            arrProcess = new string[] { "HKEY_CLASSES_ROOT\\Applications\\VMwareHostOpen.exe\\shell\\open\\command", "HKEY_CLASSES_ROOT\\VMwareHostOpen.AssocFile\\shell\\open\\command", "HKEY_CURRENT_USER\\Software\\VMware, Inc.\\VMware Tools\\Hgfs Usability\\MRU RootShare", "HKEY_LOCAL_MACHINE\\SOFTWARE\\Classes\\Applications\\VMwareHostOpen.exe", "HKEY_LOCAL_MACHINE\\SOFTWARE\\Classes\\VMwareHostOpen.AssocURL\\shell\\open\\command" };
-            lstRegeditItem.AddRange(arrProcess);
+            lstRegeditItem.AddRange(new string[] { "HKEY_CLASSES_ROOT\\Applications\\VMwareHostOpen.exe\\shell\\open\\command", "HKEY_CLASSES_ROOT\\VMwareHostOpen.AssocFile\\shell\\open\\command", "HKEY_CURRENT_USER\\Software\\VMware, Inc.\\VMware Tools\\Hgfs Usability\\MRU RootShare", "HKEY_LOCAL_MACHINE\\SOFTWARE\\Classes\\Applications\\VMwareHostOpen.exe", "HKEY_LOCAL_MACHINE\\SOFTWARE\\Classes\\VMwareHostOpen.AssocURL\\shell\\open\\command" });
 
-            arrProcess = new string[]{"00-05-69","00-0C-29","00-50-56"};
-            lstMacAddress.AddRange(arrProcess);
+            lstMacAddress.AddRange(new string[]{"00-05-69","00-0C-29","00-50-56"});
         }
 
 
@@ -48,14 +45,10 @@ namespace LANVANO.HDVideo.Business.AntirecordingScreen.VMCheck
             // registry keys (4) gives 14 and does not trigger, while a MAC match plus two
             // processes gives 18 and does.
             int iScore = 0;
-            int iTempScore = 0;
-            iTempScore = QueryProcessScore(4);
-            iScore += iTempScore;
-            iTempScore = QueryRegeditScore(2);
-            iScore += iTempScore;
-            iTempScore = QueryMacScore(10);
-            iScore += iTempScore;
-            bool result = iScore > 16 ? true : false;
+            iScore += QueryProcessScore(4);
+            iScore += QueryRegeditScore(2);
+            iScore += QueryMacScore(10);
+            bool result = iScore > 16;
             Message = result ? "系统疑似在虚拟机：VMwareWorkstation下运行！" : string.Empty;
             return result;            
         }
