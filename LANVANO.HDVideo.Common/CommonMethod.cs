@@ -43,8 +43,8 @@ namespace LANVANO.HDVideo.Common
             StringBuilder builder = new StringBuilder();
             string pattern = "&#(?:.|\\n)*?;";
             Regex regex = new Regex(pattern, RegexOptions.IgnoreCase);
-            MatchCollection matchs = regex.Matches(strInputString);
-            foreach (Match match in matchs)
+            MatchCollection matches = regex.Matches(strInputString);
+            foreach (Match match in matches)
             {
                 builder.Append((char)Convert.ToInt32(match.Value.Substring(2, match.Value.Length - 3)));
             }
@@ -58,10 +58,8 @@ namespace LANVANO.HDVideo.Common
         /// <returns></returns>
         public static DateTime ConvertFromUnixTimestamp(double d)
         {
-            DateTime dStart = DateTime.MinValue;
             // 当地时区
-            dStart = new DateTime(1970, 1, 1).AddSeconds(d).ToLocalTime();
-            return dStart;
+            return new DateTime(1970, 1, 1).AddSeconds(d).ToLocalTime();
         }
 
         /// <summary>
@@ -71,12 +69,10 @@ namespace LANVANO.HDVideo.Common
         /// <returns>Unix时间戳格式</returns>
         public static double ConvertToUnixTimestamp(DateTime time)
         {
-            double intResult = 0;
             // time, unless it is UTC already, is taken as local and turned to UTC with its own
             // date's offset, the reverse of ConvertFromUnixTimestamp.
             DateTime startTime = new System.DateTime(1970, 1, 1);
-            intResult = (time.ToUniversalTime() - startTime).TotalSeconds;
-            return intResult;
+            return (time.ToUniversalTime() - startTime).TotalSeconds;
         }
 
         /// <summary>

@@ -18,9 +18,7 @@ namespace LANVANO.HDVideo.Common.Utils
         /// <returns></returns>
         public static string SerializeObject(object o)
         {
-            string json = JsonConvert.SerializeObject(o);
-
-            return json;
+            return JsonConvert.SerializeObject(o);
         }
 
         #region 反序列化Json对象
@@ -36,9 +34,7 @@ namespace LANVANO.HDVideo.Common.Utils
             StringReader sr = new StringReader(json);
             // A JSON null gives null through the as-cast. Malformed JSON, or a shape that does not
             // fit T, throws from Json.NET instead.
-            object o = serializer.Deserialize(new JsonTextReader(sr), typeof(T));
-            T t = o as T;
-            return t;
+            return serializer.Deserialize(new JsonTextReader(sr), typeof(T)) as T;
         }
 
         /// <summary>
@@ -52,9 +48,7 @@ namespace LANVANO.HDVideo.Common.Utils
             JsonSerializer serializer = new JsonSerializer();
             StringReader sr = new StringReader(json);
             // Expects a JSON array. A JSON null gives null.
-            object o = serializer.Deserialize(new JsonTextReader(sr), typeof(List<T>));
-            List<T> list = o as List<T>;
-            return list;
+            return serializer.Deserialize(new JsonTextReader(sr), typeof(List<T>)) as List<T>;
         }
 
         /// <summary>
@@ -68,8 +62,7 @@ namespace LANVANO.HDVideo.Common.Utils
         {
             // The template object only supplies the type, and none of its values are copied into
             // the result.
-            T t = JsonConvert.DeserializeAnonymousType(json, anonymousTypeObject);
-            return t;
+            return JsonConvert.DeserializeAnonymousType(json, anonymousTypeObject);
         }
         #endregion
 
@@ -80,10 +73,8 @@ namespace LANVANO.HDVideo.Common.Utils
         /// <returns></returns>
         public static DateTime ConvertFromUnixTimestamp(double d)
         {
-            DateTime dStart = DateTime.MinValue;
             // 当地时区
-            dStart = new DateTime(1970, 1, 1).AddSeconds(d).ToLocalTime();
-            return dStart;
+            return new DateTime(1970, 1, 1).AddSeconds(d).ToLocalTime();
         }
 
         /// <summary>
@@ -93,11 +84,9 @@ namespace LANVANO.HDVideo.Common.Utils
         /// <returns>Unix时间戳格式</returns>
         public static double ConvertToUnixTimestamp(DateTime time)
         {
-            double intResult = 0;
             DateTime startTime = new System.DateTime(1970, 1, 1);
             // time is turned to UTC with its own date's offset, the reverse of ConvertFromUnixTimestamp.
-            intResult = (time.ToUniversalTime() - startTime).TotalSeconds;
-            return intResult;
+            return (time.ToUniversalTime() - startTime).TotalSeconds;
         }
         /// <summary>
         /// Unicode字符串转化成一般字符串
@@ -149,9 +138,9 @@ namespace LANVANO.HDVideo.Common.Utils
                     // 创建泛型对象
                     T t = new T();
                     // 获得此模型的所有属性
-                    var propertys = t.GetType().GetProperties();
+                    var properties = t.GetType().GetProperties();
                     // 获得所有属性
-                    foreach (var pi in propertys)
+                    foreach (var pi in properties)
                     {
                         // 检查DataTable是否包含此列（列名==对象的属性名）
                         if (dt.Columns.Contains(pi.Name))

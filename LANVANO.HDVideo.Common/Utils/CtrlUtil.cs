@@ -150,7 +150,7 @@ namespace LANVANO.HDVideo.Common.Utils
                     continue;
                 }
 
-                CtrlValidateRule cvr = new CtrlValidateRule();
+                CtrlValidateRule cvr;
                 try
                 {
                     cvr = (CtrlValidateRule)ctrl.Tag;
@@ -173,7 +173,7 @@ namespace LANVANO.HDVideo.Common.Utils
                 {
                     ComboBox cbo = (ComboBox)ctrl;
                     // No selection counts as empty even if text was typed into the box.
-                    strInputString = cbo.SelectedIndex == -1 ? "" : cbo.Text.ToString();
+                    strInputString = cbo.SelectedIndex == -1 ? "" : cbo.Text;
                 }
 
                 // Controls other than TextBox and ComboBox are checked against an empty string, so
@@ -203,7 +203,7 @@ namespace LANVANO.HDVideo.Common.Utils
             ctrl.Columns[iColumeIndex].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
 
         }
-        #region private Funciton
+        #region private Function
 
         /// <summary>
         /// 清空某个控件下，所有的文本框、下拉列表控件状态

@@ -15,8 +15,7 @@ namespace LANVANO.HDVideo.Common.Utils
         /// <returns>MD5结果</returns>
         public static string GetMD5String(string strInputString)
         {
-            Encoding encoding = Encoding.UTF8;
-            return GetMD5String(strInputString, encoding);
+            return GetMD5String(strInputString, Encoding.UTF8);
         }
 
         /// <summary>
@@ -105,8 +104,7 @@ namespace LANVANO.HDVideo.Common.Utils
             byte[] resultByteArray = sha1.ComputeHash(inputByteArray);
             // BitConverter gives "AB-CD-...". Lowering and removing the dashes leaves 40 lowercase
             // hex characters.
-            string result = BitConverter.ToString(resultByteArray).ToLower().Replace("-", "");
-            return result;
+            return BitConverter.ToString(resultByteArray).ToLower().Replace("-", "");
         }
     }
 }

@@ -28,8 +28,7 @@ namespace LANVANO.HDVideo.Common.Utils
             // opens this form with Chinese text intact.
             StreamWriter sw = new StreamWriter(fs, new UnicodeEncoding()); //哪种编码在excle中显示都不乱码
 
-            int i = 0;
-            for (; i < dt.Columns.Count; i++)
+            for (int i = 0; i < dt.Columns.Count; i++)
             {
                 // Header names are written as they are, and only cell values go through DelQuota.
                 // Every line ends with a trailing tab.
@@ -38,8 +37,7 @@ namespace LANVANO.HDVideo.Common.Utils
             }
             sw.WriteLine("");
 
-            i = 0;
-            for (; i < dt.Rows.Count; i++)
+            for (int i = 0; i < dt.Rows.Count; i++)
             {
                 for (int j = 0; j < dt.Columns.Count; j++)
                 {
@@ -63,7 +61,7 @@ namespace LANVANO.HDVideo.Common.Utils
             OleDbConnection conn = null;
             try
             {
-                string connName = "";
+                string connString = "";
                 bool csvFlag = false;
                 string tempFileName = strFilePath.Remove(0, strFilePath.LastIndexOf("\\") + 1);
                 // The extension is the text after the first dot, matched case-sensitively.
@@ -74,25 +72,25 @@ namespace LANVANO.HDVideo.Common.Utils
                     case "xls":
                         // HDR=Yes takes the first row as column names, and IMEX=1 reads mixed
                         // columns as text.
-                        connName = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFilePath +
+                        connString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFilePath +
                                    ";Extended Properties='Excel 8.0;HDR=Yes;IMEX=1;'";
                         break;
                     // Needs the ACE OLE DB 12.0 provider installed.
                     case "xlsx":
-                        connName = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strFilePath +
+                        connString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strFilePath +
                                    ";Extended Properties='Excel 12.0;HDR=Yes;IMEX=1;'";
                         break;
                     case "csv":
                         // For CSV the Data Source is the folder and the file is the table, so
                         // strSheetName must be the file name without its extension.
-                        connName = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" +
+                        connString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" +
                                    strFilePath.Remove(strFilePath.LastIndexOf("\\") + 1) +
                                    ";Extended Properties='Text;FMT=Delimited;HDR=YES;'";
                         csvFlag = true;
                         break;
                 }
 
-                conn = new OleDbConnection(connName);
+                conn = new OleDbConnection(connString);
                 conn.Open();
                 DataTable dtSheetName = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
 
@@ -103,11 +101,11 @@ namespace LANVANO.HDVideo.Common.Utils
 
                 OleDbDataAdapter oleAdapter = new OleDbDataAdapter(strExcel, conn);
 
-                DataSet reserDs = new DataSet();
-                oleAdapter.Fill(reserDs, "Sheet1");
+                DataSet resultDs = new DataSet();
+                oleAdapter.Fill(resultDs, "Sheet1");
                 conn.Close();
                 // Whatever the sheet, the returned table is named Sheet1.
-                return reserDs.Tables[0];
+                return resultDs.Tables[0];
             }
             catch (Exception ex)
             {
