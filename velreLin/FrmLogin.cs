@@ -62,8 +62,8 @@ namespace velreLin
             btnMin.Image = null;
             btnClose.BackgroundImageLayout = ImageLayout.Stretch;
             btnMin.BackgroundImageLayout = ImageLayout.Stretch;
-            btnClose.BackgroundImage = (Image)Resources.Close;
-            btnMin.BackgroundImage = (Image)Resources.Min;
+            btnClose.BackgroundImage = Resources.Close;
+            btnMin.BackgroundImage = Resources.Min;
         }
         /// <summary>
         /// 注册

@@ -8,7 +8,7 @@ namespace velreLin
         private static string _validateTokenUrl;
         private static string _loginUrl;
         private static string _registerUrl;
-        private static string _findPassword;
+        private static string _findPasswordUrl;
         private static string _loginName;
         private static string _password;
         private static string _token;
@@ -23,10 +23,10 @@ namespace velreLin
             if (!string.IsNullOrEmpty(url))
             {
                 LoginCheckUrl = string.Format("{0}/client/validateUser", url);
-                ValidateToken = string.Format("{0}/client/token", url);
+                ValidateTokenUrl = string.Format("{0}/client/token", url);
                 LoginUrl = string.Format("{0}/client/login", url);
                 RegisterUrl = string.Format("{0}/register.html", url);
-                FindPassword = string.Format("{0}/findpassword", url);
+                FindPasswordUrl = string.Format("{0}/findpassword", url);
             }
         }
         public static string LoginCheckUrl
@@ -35,7 +35,7 @@ namespace velreLin
             set { _loginCheckUrl = value; }
         }
 
-        public static string ValidateToken
+        public static string ValidateTokenUrl
         {
             get { return _validateTokenUrl; }
             set { _validateTokenUrl = value; }
@@ -50,10 +50,10 @@ namespace velreLin
             get { return _registerUrl; }
             set { _registerUrl = value; }
         }
-        public static string FindPassword
+        public static string FindPasswordUrl
         {
-            get { return _findPassword; }
-            set { _findPassword = value; }
+            get { return _findPasswordUrl; }
+            set { _findPasswordUrl = value; }
         }
         public static string LoginName
         {

@@ -30,7 +30,7 @@ namespace velreLin
                     url = GlobalVariable.RegisterUrl;
                     break;
                 case "findPassword":
-                    url = GlobalVariable.FindPassword;
+                    url = GlobalVariable.FindPasswordUrl;
                     break;
                 default:
                     url = string.Format("{0}?loginName={1}&token={2}", GlobalVariable.LoginUrl, Uri.EscapeDataString(GlobalVariable.LoginName), Uri.EscapeDataString(GlobalVariable.Token));
