@@ -58,8 +58,7 @@ namespace LANVANO.HDVideo.Common
         /// <returns></returns>
         public static DateTime ConvertFromUnixTimestamp(double d)
         {
-            // 当地时区
-            return new DateTime(1970, 1, 1).AddSeconds(d).ToLocalTime();
+            return ConvertUtil.ConvertFromUnixTimestamp(d);
         }
 
         /// <summary>
@@ -69,10 +68,7 @@ namespace LANVANO.HDVideo.Common
         /// <returns>Unix时间戳格式</returns>
         public static double ConvertToUnixTimestamp(DateTime time)
         {
-            // time, unless it is UTC already, is taken as local and turned to UTC with its own
-            // date's offset, the reverse of ConvertFromUnixTimestamp.
-            DateTime startTime = new System.DateTime(1970, 1, 1);
-            return (time.ToUniversalTime() - startTime).TotalSeconds;
+            return ConvertUtil.ConvertToUnixTimestamp(time);
         }
 
         /// <summary>
